@@ -128,9 +128,8 @@ namespace FileEventMgr
                 var message = String.Format("Exception: {0}\r\n\r\nCall Stack:\r\n\r\n{1}",
                                             ex.Message, ex.StackTrace);
                 eventLog.LogEvent(LogLevels.Information, EventIds.ResolveUserSidFailed, message);
-                // The exception is logged and then rethrown; "throw ex" resets its stack trace to
-                // this method.
-                throw ex;
+                // The exception is logged and then rethrown with its own stack trace.
+                throw;
             }
         }
     }
