@@ -16,11 +16,12 @@ namespace FileEventMgr {
         protected override void OnStartup(StartupEventArgs e) {
             this.DispatcherUnhandledException += new System.Windows.Threading.DispatcherUnhandledExceptionEventHandler(this.App_DispatcherUnhandledException);
 
-            // Shutdown only queues the exit; base.OnStartup still runs afterwards, so the startup
-            // window may be created before the application closes.
+            // Shutdown only queues the exit, and WPF still loads StartupUri after OnStartup returns,
+            // so StartupUri is cleared first: no main window opens before the application closes.
             if (this.ProcessCommandLine(e.Args))
             {
                 // Started with parameters and attaching the computer failed, shutdown
+                this.StartupUri = null;
                 this.Shutdown();
             }
 
