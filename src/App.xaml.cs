@@ -69,7 +69,10 @@ namespace FileEventMgr {
                         account.AttachComputer(username, password);
                         return false; // Attach to computer complete continue running normally
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Attaching the computer failed");
+                    }
 
                     return true; // Attaching the computer failed, return true so shutdown is called.
                 }

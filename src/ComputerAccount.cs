@@ -27,9 +27,9 @@ namespace ZALLAFEN.WebApp.ClientManager
         {
             get
             {
-                _database.Open(ZALLAFENEventLog.EventLogPath);
                 try
                 {
+                    _database.Open(ZALLAFENEventLog.EventLogPath);
                     return _database.GetAccountName() != null;
                 }
                 finally
@@ -54,9 +54,9 @@ namespace ZALLAFEN.WebApp.ClientManager
                 factory.Abort();
             }
 
-            _database.Open(ZALLAFENEventLog.EventLogPath);
             try
             {
+                _database.Open(ZALLAFENEventLog.EventLogPath);
                 _database.SetAccountName(username);
             }
             finally

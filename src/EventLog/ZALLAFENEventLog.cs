@@ -27,9 +27,15 @@ namespace FileEventMgr.EventLog
         /// </summary>
         public void LogEvent(LogLevels level, EventIds eventId, string info)
         {
-            _database.Open(EventLogPath);
-            _database.LogEvent(level, "CleanSlate65", (int)eventId, info);
-            _database.Close();
+            try
+            {
+                _database.Open(EventLogPath);
+                _database.LogEvent(level, "CleanSlate65", (int)eventId, info);
+            }
+            finally
+            {
+                _database.Close();
+            }
         }
     }
 
