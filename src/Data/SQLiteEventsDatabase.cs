@@ -103,15 +103,15 @@ namespace FileEventMgr.Data
             var deleteAlertsCommand = _connection.CreateCommand();
             deleteAlertsCommand.CommandText = "DELETE FROM Alerts WHERE FileEventId = @fileId";
 
-            foreach (int evenId in eventIds)
+            foreach (int eventId in eventIds)
             {
                 // Alerts that reference the event are removed before the event row itself.
                 // Parameters are cleared after each pass so the reused commands never carry a
                 // duplicate @fileId.
-                deleteAlertsCommand.Parameters.AddWithValue("@fileId", evenId);
+                deleteAlertsCommand.Parameters.AddWithValue("@fileId", eventId);
                 ExecuteNonQuery(deleteAlertsCommand);
 
-                deleteEventsCommand.Parameters.AddWithValue("@fileId", evenId);
+                deleteEventsCommand.Parameters.AddWithValue("@fileId", eventId);
                 ExecuteNonQuery(deleteEventsCommand);
 
                 deleteAlertsCommand.Parameters.Clear();
