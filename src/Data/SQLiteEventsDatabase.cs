@@ -82,7 +82,7 @@ namespace FileEventMgr.Data
                 fileEvent.ProcessName = dr.Field<string>("ProcessName");
                 fileEvent.Operation = dr.Field<string>("Operation");
                 // Only the stored value 1 maps to true; 0 or any other value maps to false.
-                fileEvent.DeniedByFileSystem = (dr.Field<Int64>("DeniedByFileSystem") == 1 ? true : false);
+                fileEvent.DeniedByFileSystem = dr.Field<Int64>("DeniedByFileSystem") == 1;
                 fileEvent.EventSourceComputer = dr.Field<string>("EventSourceComputer");
                 fileEvent.Time = dr.Field<DateTime>("Time");
                 fileEvent.UserName = dr.Field<string>("Name");
